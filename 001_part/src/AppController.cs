@@ -12,6 +12,13 @@ public class AppController : MonoBehaviour
     public static bool isMusic = true;
     public static int flavorNumber = -1;
     public static bool LoopStart = true;
+    public static bool NoAds;
+    public static bool PurchaseDone;
+    public static bool StartTimer;
+    public static bool PopActive;
+    public static bool ScrollerEnable;
+    public static bool MiniTimer;
+    public static int Coins;
 
     /// <summary>
     /// Requires a scene object named "ClickObj" carrying an AudioSource; if either is absent, Find

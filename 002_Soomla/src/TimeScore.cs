@@ -36,7 +36,7 @@ public class TimeScore : MonoBehaviour {
         if (Score == 30)
         {
             PlayerPrefs.SetInt("Coins", AppController.Coins);            
-            PlayerPrefs.SetString(AppController.SelectedFlavorIndex.ToString(), "b");
+            PlayerPrefs.SetString(AppController.flavorNumber.ToString(), "b");
 
             AppController.PopActive = false;
             Controller.SetActive(false);
@@ -65,7 +65,7 @@ public class TimeScore : MonoBehaviour {
                 {        
                     
                     PlayerPrefs.SetInt("Coins", AppController.Coins);                    
-                    PlayerPrefs.SetString(AppController.SelectedFlavorIndex.ToString(), "b");
+                    PlayerPrefs.SetString(AppController.flavorNumber.ToString(), "b");
 
                     Controller.SetActive(false);
                     AppController.MiniTimer = false;

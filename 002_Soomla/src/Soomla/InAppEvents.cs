@@ -49,17 +49,20 @@ namespace Soomla
             switch (pvi.ID)
             {
                 case StoreAssets.My_Juice_Shop_Coin_2000_ID:
-                    
+                    AddCoins(2000);
                     break;
 
                 case StoreAssets.My_Juice_Shop_Coin_5000_ID:                   
+                    AddCoins(5000);
                     break;
 
 
                 case StoreAssets.My_Juice_Shop_Coin_8000_ID:
+                    AddCoins(8000);
                     break;
 
                 case StoreAssets.My_Juice_Shop_Coin_15000_ID:                    
+                    AddCoins(15000);
                     break;
                 // Removing ads does three things. It destroys the live banner now. It stores the
                 // flag that AddsChecker reads every frame to hide the ad objects. It raises
@@ -72,6 +75,15 @@ namespace Soomla
                     AppController.PurchaseDone = true;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Grants bought coins and saves them under the same key as TimeScore.
+        /// </summary>
+        void AddCoins(int amount)
+        {
+            AppController.Coins += amount;
+            PlayerPrefs.SetInt("Coins", AppController.Coins);
         }
 
         public void onMarketRefund(PurchasableVirtualItem pvi) { }
