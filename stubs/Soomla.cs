@@ -92,7 +92,7 @@ namespace Soomla.Store
 
     public static class SoomlaStore
     {
-        internal static Dictionary<string, PurchasableVirtualItem> goods = new Dictionary<string, PurchasableVirtualItem>();
+        public static Dictionary<string, PurchasableVirtualItem> goods = new Dictionary<string, PurchasableVirtualItem>();
 
         public static void Initialize(IStoreAssets assets)
         {
