@@ -38,20 +38,14 @@ namespace Soomla.Store
 
     public class PurchaseWithMarket : PurchaseType
     {
-        public string ProductId;
-        public double Price;
-
         public PurchaseWithMarket(string productId, double price)
         {
-            ProductId = productId;
-            Price = price;
         }
     }
 
     public class PurchasableVirtualItem
     {
-        public string Name, Description, ID;
-        public PurchaseType PurchaseType;
+        public string ID;
     }
 
     public class VirtualGood : PurchasableVirtualItem { }
@@ -65,10 +59,7 @@ namespace Soomla.Store
     {
         public SingleUseVG(string name, string description, string itemId, PurchaseType purchaseType)
         {
-            Name = name;
-            Description = description;
             ID = itemId;
-            PurchaseType = purchaseType;
         }
     }
 
