@@ -108,6 +108,17 @@ public class JobTests : SceneTest
         Assert.Matches(@"^Balloon[0-5]\(Clone\)$", balloon.name);
         Assert.InRange(balloon.transform.position.x, -4, 3);
         Assert.Equal(-5, balloon.transform.position.y);
+
+        // One draw picks the prefab, so the last one comes one time in ten: 500 spawns, about 50.
+        AppController.MiniTimer = false;
+        var last = 0;
+        for (var i = 0; i < 1000; i++)
+        {
+            PlayerLoop.RunFrame(1);
+            last += Balloons().Count(b => b.name == "Balloon5(Clone)");
+            PlayerLoop.Objects.RemoveAll(b => b.name.EndsWith("(Clone)"));
+        }
+        Assert.InRange(last, 20, 90);
     }
 
     [Fact]

@@ -63,15 +63,16 @@ public class Instantiate : MonoBehaviour
     void GetNum()
     {
         // Rnum ranges from 0 to 5, so Balloons needs at least six entries.
-        if (Random.value < 0.2)
+        float r = Random.value;
+        if (r < 0.2)
             Rnum = 0;
-        else if (Random.value < 0.4)
+        else if (r < 0.4)
             Rnum = 1;
-        else if (Random.value < 0.6)
+        else if (r < 0.6)
             Rnum = 2;
-        else if (Random.value < 0.8)
+        else if (r < 0.8)
             Rnum = 3;
-        else if (Random.value < 0.9)
+        else if (r < 0.9)
             Rnum = 4;
         else
             Rnum = 5;
