@@ -115,8 +115,9 @@ public class JobTests : SceneTest
         for (var i = 0; i < 1000; i++)
         {
             PlayerLoop.RunFrame(1);
-            last += Balloons().Count(b => b.name == "Balloon5(Clone)");
-            PlayerLoop.Objects.RemoveAll(b => b.name.EndsWith("(Clone)"));
+            var spawned = Balloons();
+            last += spawned.Count(b => b.name == "Balloon5(Clone)");
+            PlayerLoop.Objects.RemoveAll(spawned.Contains);
         }
         Assert.InRange(last, 20, 90);
     }
