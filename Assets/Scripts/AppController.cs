@@ -26,38 +26,33 @@ public class AppController : MonoBehaviour
     /// </summary>
     public static void ClickSound()
     {
-        var Obj = GameObject.Find("ClickObj");
-        Obj.GetComponent<AudioSource>().Play();
+        GameObject.Find("ClickObj").GetComponent<AudioSource>().Play();
     }
 
     public static float getMWidth(float pWidth)
     {
         // Design-to-device scaling: 640 on the 1280-wide layout becomes 50%, so 960 on a
         // 1920-pixel screen.
-        float p = ((pWidth * 100) / 1280);
-        float l = (p / 100) * Screen.width;
-        return l;
+        float percent = ((pWidth * 100) / 1280);
+        return (percent / 100) * Screen.width;
     }
 
     public static float getMHeight(float pHeight)
     {
-        float p = ((pHeight * 100) / 720);
-        float l = (p / 100) * Screen.height;
-        return l;
+        float percent = ((pHeight * 100) / 720);
+        return (percent / 100) * Screen.height;
     }
 
     public static float getRWidth(float pWidth)
     {
         // Inverse of getMWidth; dividing by Screen.width assumes a nonzero screen size.
-        float p = ((pWidth * 100) / Screen.width);
-        float l = (p / 100) * 1280;
-        return l;
+        float percent = ((pWidth * 100) / Screen.width);
+        return (percent / 100) * 1280;
     }
 
     public static float getRHeight(float pHeight)
     {
-        float p = ((pHeight * 100) / Screen.height);
-        float l = (p / 100) * 720;
-        return l;
+        float percent = ((pHeight * 100) / Screen.height);
+        return (percent / 100) * 720;
     }
 }
