@@ -9,7 +9,6 @@ public class Instantiate : MonoBehaviour
     private float curTime;
     private float TimetoChange = 0.75f;  
     private int Rnum;
-    private float xRum;
     private Vector3 pos;
     public int Type; 
 
@@ -31,7 +30,7 @@ public class Instantiate : MonoBehaviour
         }
         else
         {
-            curTime += 1.0f * Time.deltaTime;
+            curTime += Time.deltaTime;
         }
     }
 
@@ -56,8 +55,7 @@ public class Instantiate : MonoBehaviour
     void GetPosition()
     {
         // With int arguments the upper bound is excluded, so x is one of -4 to 3.
-        xRum = Random.Range(-4,4);
-        pos.x = xRum;
+        pos.x = Random.Range(-4,4);
 
     }
     void GetNum()

@@ -48,8 +48,7 @@ public class TimeScore : MonoBehaviour {
         // Type 2 only displays the score. Other instances run the countdown while MiniTimer is on.
         if (Type == 2)
         {
-            Text timeScore = GetComponent<Text>();
-            timeScore.text = Score.ToString();
+            GetComponent<Text>().text = Score.ToString();
         }
 
         else if (AppController.MiniTimer)
@@ -83,8 +82,7 @@ public class TimeScore : MonoBehaviour {
                     AppController.MiniTimer = false;
                 }
             }
-            Text timeScore = GetComponent<Text>();
-            timeScore.text = mins.ToString() + ":" + seconds.ToString();
+            GetComponent<Text>().text = mins.ToString() + ":" + seconds.ToString();
         }
 	}
 

@@ -25,7 +25,7 @@ public class Wait : MonoBehaviour {
         }
         else
         {
-            curTime += 1.0f * Time.deltaTime;
+            curTime += Time.deltaTime;
         }
 	}
 }
