@@ -17,8 +17,8 @@ public class MiniGamePopUp : MonoBehaviour {
         if (Input.touchCount == 1)
         {
 
-            Vector3 touchPosWorld2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-            touchPos = new Vector2(touchPosWorld2.x, touchPosWorld2.y);
+            Vector3 touchPosWorld = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            touchPos = new Vector2(touchPosWorld.x, touchPosWorld.y);
 
             if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos))
             {

@@ -8,7 +8,7 @@ public class TouchBallon : MonoBehaviour {
 
     bool detected = false;
     Vector2 touchPos;
-    private SpriteRenderer spriteChange;
+    private SpriteRenderer spriteRenderer;
     private Sprite defaultSprite;
     public Sprite changeSprite;
     public int BtnType;
@@ -18,12 +18,12 @@ public class TouchBallon : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        spriteChange = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
     }
 	
 	void Start ()
     {        
-        defaultSprite = spriteChange.sprite;	
+        defaultSprite = spriteRenderer.sprite;	
 	}
 	
 	
@@ -32,8 +32,8 @@ public class TouchBallon : MonoBehaviour {
         if (Input.touchCount == 1)
         {
 
-            Vector3 touchPosWorld2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-            touchPos = new Vector2(touchPosWorld2.x, touchPosWorld2.y);
+            Vector3 touchPosWorld = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            touchPos = new Vector2(touchPosWorld.x, touchPosWorld.y);
             
             // A touch counts only if it begins on this balloon's own collider. The detected flag
             // limits each touch to one point.
@@ -41,21 +41,21 @@ public class TouchBallon : MonoBehaviour {
             {
                 if (BtnType == 0)
                 {
-				if(AppController.isMusic == true){
+				if(AppController.isMusic){
                 GetComponent<AudioSource>().Play(); // attach the sound
 				}
                     
-                    spriteChange.sprite = changeSprite;
+                    spriteRenderer.sprite = changeSprite;
                     // Adds to the shared static score, which TimeScore checks against 30 every
                     // frame.
                     TimeScore.Score += 1;
                 }
                 else if (BtnType == 1)
                 {
-				if(AppController.isMusic == true){
+				if(AppController.isMusic){
                 GetComponent<AudioSource>().Play(); // attach the sound
 				}
-                    spriteChange.sprite = changeSprite;
+                    spriteRenderer.sprite = changeSprite;
                     
                 }
 
